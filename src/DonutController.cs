@@ -106,15 +106,16 @@ public class DonutController : MonoBehaviour
         var elapsedTime = 0f;
         float time = 0.5f;
 
-        // Scale is uniform and based on initScale.y, swinging up to 0.08 above it for at most 0.5
-        // seconds.
-        while (elapsedTime < time && this.transform.localScale != initScale)
+        // Scale is uniform and based on initScale.y, swinging up to 0.08 above it for 0.5 seconds,
+        // then it rests at initScale again.
+        while (elapsedTime < time)
         {
             float scale = (Mathf.Abs(Mathf.Sin(Time.time * 10)) * 0.08f) + initScale.y;
             this.transform.localScale = new Vector3(scale, scale, scale);
             elapsedTime += Time.deltaTime;
             yield return null;
         }
+        this.transform.localScale = initScale;
         yield return null;
 
     }

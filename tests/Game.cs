@@ -1,0 +1,41 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+// Runs the program as a player does: input lines on standard input, in a fresh working directory.
+static class Game
+{
+    internal static string Run(string input, string save = null)
+    {
+        string dir = Directory.CreateTempSubdirectory("game").FullName;
+        if (save != null)
+            File.WriteAllText(Path.Combine(dir, "save.txt"), save);
+        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Host.dll"))
+        {
+            WorkingDirectory = dir,
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+        };
+        using var process = System.Diagnostics.Process.Start(start);
+        process.StandardInput.Write(input);
+        process.StandardInput.Close();
+        string output = process.StandardOutput.ReadToEnd();
+        process.WaitForExit();
+        return output;
+    }
+
+    // Each line that `show` printed for that object, in order.
+    internal static string[] Lines(string output, string path)
+    {
+        return output.Split('\n').Where(l => l.StartsWith(path + " pos=")).ToArray();
+    }
+
+    // The first number of a part such as "fill=0.50" or the y of "pos=(0.00, 6.00, 0.00)".
+    internal static float Value(string line, string part, int index = 0)
+    {
+        string[] numbers = Regex.Match(line, part + @"=\(?([-\d., ]+)").Groups[1].Value.Split(", ");
+        return float.Parse(numbers[index].TrimEnd(')'), System.Globalization.CultureInfo.InvariantCulture);
+    }
+}
