@@ -26,6 +26,9 @@ static class Game
         return output;
     }
 
+    // From the start to the chosen cell of the level map, which opens that level.
+    internal static string Level(int cell) => $"wait 4.5\nclick TITLE/MidFrame/Play\nwait 0.3\nclick MENU/Level\nwait 0.1\nclick LEVEL/Cells/{cell}\n";
+
     // Each line that `show` printed for that object, in order.
     internal static string[] Lines(string output, string path)
     {

@@ -10,8 +10,7 @@ public class MenuTests
     public void SlidersSetTheMusicAndTheVolumeOfLaterSounds()
     {
         string output = Game.Run(Title + "click TITLE/BottomFrame/Settings\nslide SETTINGS/AudioController/MusicSlider 0.2\n"
-            + "slide SETTINGS/AudioController/SoundSlider 0.8\nshow Music\nclick SETTINGS/Back\nwait 1.5\nclick TITLE/MidFrame/Play\n"
-            + "wait 0.3\nclick MENU/Level\nwait 0.1\nclick LEVEL/Cells/0\nwait 2\nshow Board/Spawner/0/Boing\n");
+            + "slide SETTINGS/AudioController/SoundSlider 0.8\nshow Music\nclick SETTINGS/Back\n" + Game.Level(0) + "wait 2\nshow Board/Spawner/0/Boing\n");
 
         Assert.Contains("sound=playing volume=0.20", Game.Lines(output, "Music")[0]);
         Assert.Contains("volume=0.80", Game.Lines(output, "Board/Spawner/Donut(Clone)/Boing")[0]);
