@@ -199,8 +199,8 @@ static class Scene
         var layout = card.AddComponent<LayoutElement>();
         layout.preferredWidth = layout.preferredHeight = 2;
         ((RectTransform)card.transform).rect = new Rect(0, 0, 2, 2);
-        skill.SkillCostText = Obj("Cost", card).AddComponent<TextMeshProUGUI>();
         skill.SkillCostImage = Obj("CostImage", card);
+        skill.SkillCostText = Obj("Cost", skill.SkillCostImage).AddComponent<TextMeshProUGUI>();
         return card;
     }
 

@@ -29,6 +29,19 @@ static class Game
     // From the start to the chosen cell of the level map, which opens that level.
     internal static string Level(int cell) => $"wait 4.5\nclick TITLE/MidFrame/Play\nwait 0.3\nclick MENU/Level\nwait 0.1\nclick LEVEL/Cells/{cell}\n";
 
+    // The cookie dragged row by row over the spawn zone, then back to its spawn and released.
+    internal static string Sweep(string afterRow = "")
+    {
+        string input = "mouse down 540 360\n";
+        foreach (int z in new[] { -1, 1, 3, 5 })
+        {
+            for (int x = -35; x <= 35; x += 5)
+                input += $"mouse move {540 + x * 10} {960 + z * 100}\n";
+            input += afterRow;
+        }
+        return input + "mouse move 540 360\nmouse up\n";
+    }
+
     // Each line that `show` printed for that object, in order.
     internal static string[] Lines(string output, string path)
     {

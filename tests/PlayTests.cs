@@ -51,14 +51,7 @@ public class PlayTests
     [Fact]
     public void CookieSprinklesTheDonutsItTouchesAndTheyBounceWhenItLeaves()
     {
-        string input = Game.Level(0) + "wait 2\nmouse down 540 360\n";
-        foreach (int z in new[] { -1, 1, 3, 5 })
-        {
-            for (int x = -35; x <= 35; x += 5)
-                input += $"mouse move {540 + x * 10} {960 + z * 100}\n";
-            input += "show Board/Spawner\n";
-        }
-        string output = Game.Run(input + "mouse move 540 360\nshow Board/Spawner\nwait 0.6\nshow Board/Spawner\n");
+        string output = Game.Run(Game.Level(0) + "wait 2\n" + Game.Sweep("show Board/Spawner\n") + "show Board/Spawner\nwait 0.6\nshow Board/Spawner\n");
 
         string[] donuts = Game.Lines(output, "Board/Spawner/Donut(Clone)");
         string[] rest = donuts.TakeLast(3).ToArray();

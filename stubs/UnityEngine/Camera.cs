@@ -51,7 +51,8 @@ namespace UnityEngine
             released = false;
         }
 
-        // The nearest collider under the pointer; a collider of a body stands for the body's object.
+        // The nearest solid collider under the pointer (a trigger lets the press through); a
+        // collider of a body stands for the body's object.
         static GameObject Pick()
         {
             Camera camera = Engine.objects.Where(g => g.activeInHierarchy && Engine.InScene(g))
@@ -61,7 +62,7 @@ namespace UnityEngine
             Ray ray = camera.ScreenPointToRay(mousePosition);
             Collider nearest = null;
             float distance = float.MaxValue;
-            foreach (Collider c in Physics.Colliders())
+            foreach (Collider c in Physics.Colliders().Where(c => !c.isTrigger))
                 if (c.Raycast(ray, out RaycastHit hit, distance) && hit.distance < distance)
                 {
                     nearest = c;
