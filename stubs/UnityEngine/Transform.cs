@@ -82,11 +82,10 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float width, height;
+        public float height;
 
         public Rect(float x, float y, float width, float height)
         {
-            this.width = width;
             this.height = height;
         }
     }
