@@ -38,7 +38,8 @@ namespace UnityEngine
         {
             var component = new T { gameObject = this };
             components.Add(component);
-            Engine.Added(component);
+            if (component is Behaviour b)
+                Engine.EnabledChanged(b);
             return component;
         }
 
