@@ -55,7 +55,7 @@ namespace UnityEngine
         // collider of a body stands for the body's object.
         static GameObject Pick()
         {
-            Camera camera = Engine.objects.Where(g => g.activeInHierarchy && Engine.InScene(g))
+            Camera camera = Engine.Active()
                 .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
             if (camera == null)
                 return null;

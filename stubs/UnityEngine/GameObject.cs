@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            return Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy && Engine.InScene(g)).ToArray();
+            return Engine.Active().Where(g => g.tag == tag).ToArray();
         }
     }
 }

@@ -129,14 +129,14 @@ namespace UnityEngine
         // The enabled colliders of active objects in the scene.
         internal static Collider[] Colliders()
         {
-            return Engine.objects.Where(g => g.activeInHierarchy && Engine.InScene(g))
+            return Engine.Active()
                 .SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToArray();
         }
 
         internal static void Simulate()
         {
-            foreach (GameObject g in Engine.objects.ToArray())
-                if (g.activeInHierarchy && Engine.InScene(g) && g.GetComponent<Rigidbody>() is Rigidbody body)
+            foreach (GameObject g in Engine.Active())
+                if (g.GetComponent<Rigidbody>() is Rigidbody body)
                 {
                     g.transform.position += body.velocity * Time.deltaTime;
                     body.velocity *= damping;

@@ -84,7 +84,7 @@ namespace UnityEngine.UI
 
         internal static void Arrange()
         {
-            foreach (GridLayoutGroup grid in Engine.objects.Where(g => g.activeInHierarchy && Engine.InScene(g))
+            foreach (GridLayoutGroup grid in Engine.Active()
                 .Select(g => g.GetComponent<GridLayoutGroup>()).Where(g => g != null).ToArray())
                 for (int i = 0; i < grid.transform.childCount; i++)
                     grid.transform.GetChild(i).localPosition = new Vector3(i % grid.constraintCount * grid.cellSize.x, -(i / grid.constraintCount) * grid.cellSize.y, 0);
