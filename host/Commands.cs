@@ -24,7 +24,11 @@ static class Commands
         }
         if (words[0] == "show")
         {
-            Show(words.Length > 1 ? Find(words[1]) : null);
+            GameObject root = words.Length > 1 ? Find(words[1]) : null;
+            if (words.Length > 1 && root == null)
+                Console.WriteLine("no such object: " + line);
+            else
+                Show(root);
             return;
         }
         if (words[0] == "mouse")
