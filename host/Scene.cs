@@ -98,6 +98,9 @@ static class Scene
         var level = Screen<StateLevel>(STATE.LEVEL);
         level.cellulesPrefab = Cell();
         level.celluleContent = Obj("Cells", level.gameObject).transform;
+        // The cells laid out in the editor, which StateLevel replaces when it starts.
+        for (int i = 0; i < 9; i++)
+            Object.Instantiate(level.cellulesPrefab, level.celluleContent);
         level.Levels = Objs(level.gameObject, 0, "Map", "Path");
         level.Donuts = Objs(level.gameObject, -5, "Donut0", "Donut1", "Donut2");
         level.Title = Obj("Title", level.gameObject, 0, 7);
@@ -122,7 +125,7 @@ static class Scene
         play.levelsScriptable = Resources.Load<Levels>("Levels");
         play.spawnerDonuts = spawner;
         play.textLevel = Obj("LevelText", play.gameObject, 0, 9).AddComponent<TextMeshProUGUI>();
-        play.Deck = Obj("Deck", play.gameObject, 0, -3, -7);
+        play.Deck = Obj("Deck", play.gameObject, 0, -8);
         play.Camera3D = camera;
         play.GroundCollider = ground;
         play.borderMin = borderMin.transform;

@@ -94,8 +94,8 @@ public class DraggableSkill : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
             this.transform.position = eventData.position;
             int newSiblingIndex = PlaceHolder.transform.GetSiblingIndex();
             // Finds the first child to the right of the pointer on about the same row; the second
-            // check moves a row ahead by constraintCount when the current parent has a grid
-            // layout.
+            // check moves a row ahead by constraintCount when the zone it returns to has a grid
+            // layout, and also stops at the first match.
             for (int i = 0; i < ParentToReturnTo.childCount; i++)
             {
                 if (this.transform.position.x < ParentToReturnTo.GetChild(i).position.x)
@@ -110,10 +110,11 @@ public class DraggableSkill : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
                 {
                     if (this.transform.position.y < ParentToReturnTo.GetChild(i).position.y + GetComponent<RectTransform>().rect.height)
                     {
-                        GridLayoutGroup gLayout = this.transform.parent.GetComponent<GridLayoutGroup>();
+                        GridLayoutGroup gLayout = ParentToReturnTo.GetComponent<GridLayoutGroup>();
                         if (gLayout != null)
                         {
                             newSiblingIndex = gLayout.constraintCount + i;
+                            break;
                         }
                     }
                 }
@@ -244,32 +245,35 @@ public class DraggableSkill : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
         nap.transform.position = Vector3.zero;
 
         var elapsedTime = 0f;
+        Vector3 startPosition = nap.transform.localPosition;
         Vector3 targetPosition = new Vector3(0, 46, 0);
         float time = 5f;
 
 
         // Rises toward local height 46 over 5 seconds, pauses 0.2 seconds, then returns to -0.1
-        // over 1 second; each lerp starts from this card's world position.
+        // over 1 second; each lerp starts from where the glaze stands, and then it is destroyed.
         while (elapsedTime < time)
         {
-            nap.transform.localPosition = Vector3.Lerp(this.transform.position, targetPosition, (elapsedTime / time));
+            nap.transform.localPosition = Vector3.Lerp(startPosition, targetPosition, (elapsedTime / time));
             elapsedTime += Time.deltaTime;
             yield return null;
         }
         yield return new WaitForSeconds(0.2f);
         elapsedTime = 0f;
 
+        startPosition = nap.transform.localPosition;
         targetPosition = new Vector3(0, -0.1f, 0f);
         time = 1f;
 
         while (elapsedTime < time)
         {
-            nap.transform.localPosition = Vector3.Lerp(this.transform.position, targetPosition, (elapsedTime / time));
+            nap.transform.localPosition = Vector3.Lerp(startPosition, targetPosition, (elapsedTime / time));
             elapsedTime += Time.deltaTime;
             yield return null;
         }
 
         yield return null;
+        Destroy(nap);
     }
 
     IEnumerator SkillOnCD()

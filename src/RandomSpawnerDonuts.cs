@@ -37,6 +37,7 @@ public class RandomSpawnerDonuts : MonoBehaviour
         // scale.
         var newDonut = Instantiate(donutPrefab, new Vector3(x,0f,z), Quaternion.identity, transform);
         newDonut.transform.localScale = new Vector3(57.6f,53.76f,57.6f);
+        StatePlay.InstanceStatePlay.canSpawn = true;
 
     }
 }

@@ -33,6 +33,8 @@ public class StateLevel : Process
 
         foreach (Transform child in celluleContent)
         {
+            // Destroy is deferred, so the old cell is hidden now to keep it out of cells below.
+            child.gameObject.SetActive(false);
             Destroy(child.gameObject);
         }
 

@@ -85,15 +85,15 @@ public class StatePlay : Process
 
         if (gameObject.activeSelf)
         {
-            // Spawning starts when the count drops below the level threshold, and canSpawn flips
-            // back the next frame.
+            // Spawning starts when the count drops below the level threshold, one donut at a time:
+            // the spawner gives canSpawn back once it has placed its donut.
             if (nbDonutsOnScene < levelsScriptable.levelList[CurrentLevel].thresholdEnableSpawner && canSpawn)
             {
                 StartCoroutine(spawnerDonuts.spawnDonut(levelsScriptable.levelList[CurrentLevel].randomTimeRange));
                 canSpawn = false;
                 Debug.Log("spawn + threshold : " + levelsScriptable.levelList[CurrentLevel].thresholdEnableSpawner.ToString());
             }
-            else
+            else if (nbDonutsOnScene >= levelsScriptable.levelList[CurrentLevel].thresholdEnableSpawner)
             {
                 StopCoroutine(spawnerDonuts.spawnDonut(levelsScriptable.levelList[CurrentLevel].randomTimeRange).ToString());
                 Debug.Log("stop spawn");

@@ -6,13 +6,16 @@ public class PlayTests
     [Fact]
     public void LevelSetsHealthDrainsItAndSpawnsDonutsInTheZone()
     {
-        string output = Game.Run(Game.Level(0) + "show PLAY\nwait 2\nshow PLAY/HealthBar\nshow Board/Spawner\nclick PLAY/Levels\nshow LEVEL\n");
+        string output = Game.Run(Game.Level(0) + "show PLAY\nwait 0.4\nshow Board/Spawner\nwait 4.6\nshow PLAY/HealthBar\nshow Board/Spawner\n"
+            + "click PLAY/Levels\nshow LEVEL\n");
 
         Assert.Contains("text=\"Level 1\"", Game.Lines(output, "PLAY/LevelText")[0]);
         Assert.Single(Game.Lines(output, "PLAY/Level1(Clone)"));
         string[] health = Game.Lines(output, "PLAY/HealthBar");
         Assert.InRange(Game.Value(health[0], "fill"), 0.79f, 0.80f);
-        Assert.InRange(Game.Value(health[1], "fill"), 0.75f, 0.78f);
+        Assert.InRange(Game.Value(health[1], "fill"), 0.71f, 0.72f);
+        // One donut is on its way at a time.
+        Assert.Single(output.Substring(0, output.IndexOf("Board/Spawner pos=")).Split('\n'), l => l.StartsWith("spawn + threshold"));
         string[] donuts = Game.Lines(output, "Board/Spawner/Donut(Clone)");
         Assert.Equal(3, donuts.Length);
         Assert.All(donuts, d => Assert.InRange(Game.Value(d, "pos", 0), -3.5f, 3.5f));
@@ -51,7 +54,7 @@ public class PlayTests
     [Fact]
     public void CookieSprinklesTheDonutsItTouchesAndTheyBounceWhenItLeaves()
     {
-        string output = Game.Run(Game.Level(0) + "wait 2\n" + Game.Sweep("show Board/Spawner\n") + "show Board/Spawner\nwait 0.6\nshow Board/Spawner\n");
+        string output = Game.Run(Game.Level(0) + "wait 5\n" + Game.Sweep("show Board/Spawner\n") + "show Board/Spawner\nwait 0.6\nshow Board/Spawner\n");
 
         string[] donuts = Game.Lines(output, "Board/Spawner/Donut(Clone)");
         string[] rest = donuts.TakeLast(3).ToArray();

@@ -4,7 +4,6 @@ using Xunit;
 public class SkillTests
 {
     const string Skills = "wait 4.5\nclick TITLE/MidFrame/Skills\n";
-    const string Glaze = "click PLAY/Deck/0\nwait 1\n";
 
     static string Deck(params int[] cards) => Skills + string.Concat(cards.Select(c => $"drag SKILL/Hand/Skill{c}(Clone) SKILL/Deck\n")) + "click SKILL/Back\n";
 
@@ -32,7 +31,7 @@ public class SkillTests
     [Fact]
     public void DeckCardsFireTheirSkillsOnceCooledDown()
     {
-        string output = Game.Run(Deck(0, 1, 3) + Game.Level(0) + "wait 2\nshow PLAY/Deck\nclick PLAY/Deck/Skill0(Clone)\nshow Board/CenterOfScene\nshow Board/Camera3D\nwait 0.1\n"
+        string output = Game.Run(Deck(0, 1, 3) + Game.Level(0) + "wait 5\nshow PLAY/Deck\nclick PLAY/Deck/Skill0(Clone)\nshow Board/CenterOfScene\nshow Board/Camera3D\nwait 0.1\n"
             + "show Board/Spawner\nclick PLAY/Deck/Skill1(Clone)\nshow Board/Spawner\nclick PLAY/Deck/Skill0(Clone)\nclick PLAY/Deck/Skill3(Clone)\n"
             + "show Board/Cookie\nshow PLAY/Deck\nwait 5\nshow Board/Cookie\n");
 
@@ -58,7 +57,7 @@ public class SkillTests
     {
         string output = Game.Run("wait 4.5\nclick TITLE/BottomFrame/Settings\nslide SETTINGS/AudioController/SoundSlider 0.3\nclick SETTINGS/Back\n"
             + "wait 1.5\nclick TITLE/MidFrame/Skills\n" + Deck(0).Substring(Skills.Length) + Game.Level(0)
-            + "wait 2\nclick PLAY/Deck/0\nshow Board/CenterOfScene\nwait 0.3\nshow Board/Spawner\nwait 0.2\nshow Board/Spawner\n");
+            + "wait 5\nclick PLAY/Deck/0\nshow Board/CenterOfScene\nwait 0.3\nshow Board/Spawner\nwait 0.2\nshow Board/Spawner\n");
 
         string explosion = Game.Lines(output, "Board/CenterOfScene/SkillExplosion(Clone)/Explosion")[0];
         Assert.StartsWith("Board/CenterOfScene/SkillExplosion(Clone)/Explosion pos=(0.00, 0.00, 0.00)", explosion);
@@ -72,10 +71,11 @@ public class SkillTests
     [Fact]
     public void GlazedAndSprinkledDonutsCompleteRaiseHealthAndGo()
     {
-        string output = Game.Run(Deck(2) + Game.Level(8) + "wait 2\nshow PLAY/HealthBar\n" + Glaze + "show Board/Spawner\n" + Game.Sweep()
+        string output = Game.Run(Deck(2) + Game.Level(8) + "wait 5.5\nshow PLAY/HealthBar\nclick PLAY/Deck/0\nshow Board/CenterOfScene\nwait 1\nshow Board/Spawner\n" + Game.Sweep()
             + "show Board/Spawner\nshow PLAY/HealthBar\nwait 5\nshow Board/Spawner\n");
 
         string[] parts = output.Split("\nPLAY/HealthBar");
+        Assert.StartsWith("Board/CenterOfScene/SkillNappage(Clone) pos=(0.00, 0.18, 0.00)", Game.Lines(parts[1], "Board/CenterOfScene/SkillNappage(Clone)")[0]);
         string[] donuts = Game.Lines(parts[1], "Board/Spawner/Donut(Clone)");
         Assert.All(donuts.TakeWhile(d => !d.Contains("hidden")), d => Assert.Contains("_ShapeColor=(0.93, 0.11, 0.72, 1.00)", d));
         string[] done = donuts.Where(d => d.Contains("hidden")).Select(d => d.Substring(0, d.IndexOf(" scale"))).ToArray();
@@ -90,7 +90,7 @@ public class SkillTests
     [Fact]
     public void FullHealthWinsMarksTheCellAndReplays()
     {
-        string win = "wait 2\n" + Glaze + Game.Sweep() + "show VICTORY\nwait 2.5\nshow VICTORY/Star2\nwait 0.1\nshow VICTORY/Star2\n";
+        string win = "wait 5\nclick PLAY/Deck/0\n" + Game.Sweep() + "show VICTORY\nwait 2.5\nshow VICTORY/Star2\nwait 0.1\nshow VICTORY/Star2\n";
         string output = Game.Run(Deck(2) + Game.Level(0) + win + "click VICTORY/Replay\nshow PLAY/LevelText\n" + win + "click VICTORY/Levels\nshow LEVEL/Cells\n");
 
         Assert.Equal(2, Game.Lines(output, "VICTORY/Sound").Count(l => l.Contains("sound=playing volume=0.50")));
