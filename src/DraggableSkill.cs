@@ -172,7 +172,7 @@ public class DraggableSkill : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
         var exp = Instantiate(SkillsManager.Instance.SkillExplosion);
         exp.transform.SetParent(SkillsManager.Instance.CenterOfScene.transform);
         exp.transform.SetLocalPositionAndRotation(Vector3.zero, Quaternion.identity);
-        exp.transform.localScale = new Vector3(1, 1, 1);
+        exp.transform.localScale = Vector3.one;
 
         exp.GetComponent<ParticleSystem>().Play();
         StatePlay.InstanceStatePlay.SetcameraShakingDuration(0.4f,10);

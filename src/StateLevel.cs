@@ -78,7 +78,7 @@ public class StateLevel : Process
         {
             yield return new WaitForSeconds(0.1f);
             Levels[i].SetActive(true);
-            iTween.ScaleFrom(Levels[i].gameObject, new Vector3(0f, 0f, 0f), 0.5f);
+            iTween.ScaleFrom(Levels[i].gameObject, Vector3.zero, 0.5f);
         }
 
         Cancel.SetActive(true);

@@ -37,7 +37,7 @@ public class StateMenu : Process
             Menus[i].SetActive(true);
             // Scales each button up from zero, 0.1 s apart, and shows Cancel only after all of
             // them.
-            iTween.ScaleFrom(Menus[i].gameObject, new Vector3(0f, 0f, 0f), 0.5f);
+            iTween.ScaleFrom(Menus[i].gameObject, Vector3.zero, 0.5f);
         }
 
         Cancel.SetActive(true);
