@@ -47,12 +47,12 @@ public class Dessert    // TYPE DE DESSERT
     {
         switch (flavour)
         {
-            case FLAVOUR.NONE: return new Color(1, 1, 1, 1);
-            case FLAVOUR.CHOCOLATE: return new Color(1, 1, 1, 1);
-            case FLAVOUR.STRAWBERRY: return new Color(1, 1, 1, 1);
-            case FLAVOUR.MINT: return new Color(1, 1, 1, 1);
+            case FLAVOUR.NONE: return Color.white;
+            case FLAVOUR.CHOCOLATE: return Color.white;
+            case FLAVOUR.STRAWBERRY: return Color.white;
+            case FLAVOUR.MINT: return Color.white;
         }
-        return new Color(1, 1, 1, 1);
+        return Color.white;
     }
             
 }

@@ -213,7 +213,7 @@ public class SkillsManager : MonoBehaviour
         }
         else
         {
-            EnergyImg.color = new Color(1f, 1f, 1f, 1f);
+            EnergyImg.color = Color.white;
         }
 
     }

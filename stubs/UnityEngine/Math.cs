@@ -66,6 +66,8 @@ namespace UnityEngine
             this.a = a;
         }
 
+        public static Color white => new Color(1, 1, 1, 1);
+
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a);
     }
 
