@@ -138,9 +138,8 @@ public class StatePlay : Process
             Destroy(Deck.transform.GetChild(i).gameObject);
         }
 
-        List<int> skillslist = new List<int>();
         // The list returned is owned by SkillsManager and is cleared on its next call.
-        skillslist = SkillsManager.Instance.GetDeckSkillsIndex();
+        List<int> skillslist = SkillsManager.Instance.GetDeckSkillsIndex();
         if (skillslist is null)
             yield break;
 
